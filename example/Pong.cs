@@ -31,7 +31,7 @@ public static class Pong
     }
 
     static Vector3 At(string name) => GameObject.Find(name).transform.position;
-    static string Label(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
+    public static string Label(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
 
     // A new scene, not yet started.
     public static void Build()

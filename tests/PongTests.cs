@@ -1,7 +1,6 @@
 // One test a job, through the scene and frames of example/Pong.cs.
 using System;
 using System.IO;
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +14,6 @@ public class PongTests
 
     static Transform At(string name) => GameObject.Find(name).transform;
     static Vector2 Velocity => At("Ball").GetComponent<Rigidbody2D>().velocity;
-    static string Label(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
 
     static void Shoot(float x, float y, float velocityX)
     {
@@ -30,7 +28,7 @@ public class PongTests
         Pong.Run(1.98f);
         Assert.Equal(0, Velocity.x);
         Pong.Run(0.04f);
-        Assert.Equal("0 0", Label("LeftScore") + " " + Label("RightScore"));
+        Assert.Equal("0 0", Pong.Label("LeftScore") + " " + Pong.Label("RightScore"));
         Assert.Equal((20f, 0f), (Math.Abs(Velocity.x), Velocity.y));
         Assert.Equal(Math.Sign(Velocity.x), Math.Sign(At("Ball").position.x));
     }
@@ -63,11 +61,11 @@ public class PongTests
         Pong.Run(2.02f);
         At("LeftBumper").position = new(-8, 2);
         Shoot(9.2f, 1, 20);
-        Assert.Equal("1 0", Label("LeftScore") + " " + Label("RightScore"));
+        Assert.Equal("1 0", Pong.Label("LeftScore") + " " + Pong.Label("RightScore"));
         Assert.Equal((0f, 0f), (At("LeftBumper").position.y, At("Ball").position.y));
         Assert.InRange(Math.Abs(At("Ball").position.x), 0.1, 0.5);
         Shoot(-9.2f, 1, -20);
-        Assert.Equal("1 1", Label("LeftScore") + " " + Label("RightScore"));
+        Assert.Equal("1 1", Pong.Label("LeftScore") + " " + Pong.Label("RightScore"));
     }
 
     [Fact]
